@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ResizeForMinimap : MonoBehaviour
+{
+ 
+    void Start()
+    {
+    }
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SettingsSet : MonoBehaviour
+{
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}

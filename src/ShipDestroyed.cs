@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShipDestroyed : MonoBehaviour
+{
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShowWep : MonoBehaviour
+{
+    void Start()
+    {
+    }
+    void Update()
+    {
+    }
+}

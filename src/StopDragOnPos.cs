@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class StopDragOnPos : MonoBehaviour
+{
+
+
+    void FixedUpdate()
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class inputRestart : MonoBehaviour
+{
+
+	public inputRestart ()
+	{
+	}
+
+	/// <summary>
+	/// Reloads the current scene, which resets all scene state.
+	/// </summary>
+	public void RestartCurent ()
+	{
+		Application.LoadLevel (Application.loadedLevel);
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Destroys its GameObject DestTime seconds after Start.
+/// </summary>
+public class timer1 : MonoBehaviour
+{
+    public float DestTime;
+
+	void Start ()
+	{
+	    StartCoroutine(Example());
+	}
+
+    IEnumerator Example()
+    {
+        yield return new WaitForSeconds(DestTime);
+        Destroy(gameObject);
+    }
+}
