@@ -13,11 +13,11 @@ public class AALaunch : MonoBehaviour
 	public string Type = "air";
 
 	/// <summary>
-	/// Forwards Fire to the first child, so at least one child must exist.
+	/// Forwards Fire to the first child launcher's Fires, so at least one child must exist.
 	/// </summary>
 	void Fire()
 	{
-        transform.GetChild(0).SendMessage("Fire");
+        transform.GetChild(0).SendMessage("Fires");
 	}
 
 }

@@ -48,6 +48,25 @@ public class AR : MonoBehaviour
 		}
 	}
 
+	private Transform target;
+
+	/// <summary>
+	/// Sent by AtLaunch with its target. The rocket then steers onto it at its present speed.
+	/// </summary>
+	void GetRecieveForTarget(Transform tar)
+	{
+		target = tar;
+	}
+
+	void FixedUpdate()
+	{
+		if (target != null)
+		{
+			transform.LookAt(target);
+			rb.velocity = transform.forward * rb.velocity.magnitude;
+		}
+	}
+
 	System.Collections.IEnumerator SetActivate()
 	{
 		yield return new WaitForSeconds(0.1f);

@@ -205,7 +205,7 @@ public class EnemyJet : MonoBehaviour
     {
 		int layer = col.other.gameObject.layer;
 		// Contact with these layers deals lethal damage.
-		if(layer == 14 || layer == 17 || layer == 0 ||layer == 18)GetComponent<JetDestructable>().ApplyDamage(100000);
+		if(layer == 14 || layer == 17 || layer == 0 ||layer == 18)GetComponent<Destructable>().ApplyDamage(100000);
     }
 
 }

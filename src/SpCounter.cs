@@ -4,7 +4,7 @@ public class SpCounter : MonoBehaviour {
 	public float speed;
 	GameObject speedS;
 	Color col;
-	FlightNew FlNew;
+	FlightPhys FlNew;
 	TextMesh TexMesh;
     UILabel ui;
     UIWidget uiwidg;
@@ -16,7 +16,7 @@ public class SpCounter : MonoBehaviour {
 	{
         delay = secs;
         speedS = GameObject.Find("AirCraft");
-		FlNew = speedS.GetComponent<FlightNew>();
+		FlNew = speedS.GetComponent<FlightPhys>();
 		TexMesh = this.gameObject.GetComponent<TextMesh>();
 
 		ui = this.gameObject.GetComponent<UILabel>();
