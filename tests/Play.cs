@@ -1,0 +1,22 @@
+using UnityEngine;
+using Xunit;
+
+// Engine state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the game as the host does: scenes, frames and the device.</summary>
+static class Play
+{
+    public static void Scene(string name)
+    {
+        PlayerPrefs.DeleteAll();
+        Input.touches.Clear();
+        Input.axes.Clear();
+        Input.acceleration = new Vector3(0, -1, 0);
+        Host.Run("scene " + name);
+    }
+
+    public static void Run(string line) => Host.Run(line);
+
+    public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
+}
