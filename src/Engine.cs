@@ -118,6 +118,7 @@ public class Engine : MonoBehaviour
         if (enginefall && controlis < 0)
         {
             GetDown();
+            return;
         }
 		// For example, POWER 1000 at throttle 100 gives 100000 forward force before the altitude
 		// factor.
