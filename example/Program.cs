@@ -57,9 +57,16 @@ public static class Host
 
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
-    /// <summary>An object of the scene by name: an active one first, as GameObject.Find, then any.</summary>
-    public static GameObject Find(string name) =>
-        GameObject.Find(name) ?? PlayerLoop.objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
+    /// <summary>An object of the scene by name, an active one first as GameObject.Find, then any;
+    /// or by path from such an object, as Parent/Child.</summary>
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        GameObject go = GameObject.Find(names[0]) ?? PlayerLoop.objects.FirstOrDefault(o => o.name == names[0]);
+        foreach (string name in names.Skip(1))
+            go = go == null ? null : Enumerable.Range(0, go.transform.childCount).Select(go.transform.GetChild).FirstOrDefault(c => c.name == name)?.gameObject;
+        return go ?? throw new ArgumentException("no object named " + path);
+    }
 
     /// <summary>Calls the method on the object's scripts, each word turned into its parameter's type.</summary>
     static void Press(GameObject go, string method, string[] args)
@@ -105,10 +112,11 @@ public static class Host
 
     static object Get(object target, MemberInfo m) => m is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)m).GetValue(target);
 
-    /// <summary>A word as a number, true/false, x,y or x,y,z, text, or a named object or its part.</summary>
+    /// <summary>A word as a number, true/false, x,y or x,y,z, text, null, or a named object or its part.</summary>
     static object Convert(string text, System.Type type)
     {
         if (type == typeof(string)) return text;
+        if (text == "null" && !type.IsValueType) return null;
         if (type == typeof(bool)) return bool.Parse(text);
         if (type.IsEnum) return Enum.Parse(type, text);
         if (type == typeof(Vector2) || type == typeof(Vector3))
