@@ -26,7 +26,10 @@ public static class Host
         {
             switch (w[0])
             {
-                case "scene": Scenes.Load(w[1]); break;
+                case "scene": // the scene is up once its first frame has run its Start messages
+                    Scenes.Load(w[1]);
+                    PlayerLoop.Frame();
+                    break;
                 case "wait": for (int i = (int)Math.Round(Number(w[1]) / Time.deltaTime); i > 0; i--) PlayerLoop.Frame(); break;
                 case "tilt": Input.acceleration = new Vector3(Number(w[1]), Number(w[2]), Number(w[3])); break;
                 case "axis": Input.axes[w[1]] = Number(w[2]); break;

@@ -26,6 +26,7 @@ namespace UnityEngine
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => o != null;
+        public override string ToString() => name + " (" + GetType().Name + ")";
 
         /// <summary>Copies the whole object tree of original, with its components' field values;
         /// references into the copied tree point at the copy's parts.</summary>
