@@ -229,6 +229,7 @@ public static class Scenes
         jet.MG = Off(Make("MG", enemy));
         jet.Fire = Make("Fire", enemy);
         jet.RocPref = rocket.transform;
+        jet.RotationSpeed = 1;
         Target(enemy, "air", bang, wreck);
         if (number == 3) manager.AddComponent<Mission3script>();
         if (number == 5) manager.AddComponent<Mission5script>().misman = mission;

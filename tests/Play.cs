@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,7 @@ static class Play
     public static void Scene(string name)
     {
         PlayerPrefs.DeleteAll();
+        Random.InitState(1);
         Input.touches.Clear();
         Input.axes.Clear();
         Input.acceleration = new Vector3(0, -1, 0);
@@ -19,4 +21,6 @@ static class Play
     public static void Run(string line) => Host.Run(line);
 
     public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
+
+    public static int Count(string name) => PlayerLoop.objects.Count(o => o.name == name);
 }
