@@ -184,12 +184,13 @@ namespace UnityEngine
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     Rigidbody ra = boxes[i].attachedRigidbody, rb = boxes[j].attachedRigidbody;
-                    if (ra == null && rb == null || ReferenceEquals(ra, rb) || !Overlap(boxes[i], boxes[j])) continue;
-                    now.Add((boxes[i], boxes[j]));
-                    if (!contacts.Contains((boxes[i], boxes[j]))) events.Add((boxes[i], boxes[j], true));
+                    if ((ra != null || rb != null) && !ReferenceEquals(ra, rb) && Overlap(boxes[i], boxes[j])) now.Add((boxes[i], boxes[j]));
                 }
+            // Exits first, so what leaves one box and enters another in one step ends inside the second.
             foreach (var (a, b) in contacts)
                 if (!now.Contains((a, b)) && boxes.Contains(a) && boxes.Contains(b)) events.Add((a, b, false));
+            foreach (var (a, b) in now)
+                if (!contacts.Contains((a, b))) events.Add((a, b, true));
             contacts = now;
             foreach (var (a, b, enter) in events)
             {
