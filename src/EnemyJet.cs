@@ -77,7 +77,7 @@ public class EnemyJet : MonoBehaviour
         for (int o = 0; o < 10; o++)
         {
             random.x = Random.Range(-1200, 1200);
-            random.y = Random.Range(transform.position.y + 200, transform.position.y + 500);
+            random.y = Random.Range(200f, 500f);
             random.z = Random.Range(-1500, 1500);
             toRot = transform.position + random;
 

@@ -22,5 +22,9 @@ static class Play
 
     public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
 
+    /// <summary>A field the inspector shows, private ones included.</summary>
+    public static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+
     public static int Count(string name) => PlayerLoop.objects.Count(o => o.name == name);
 }

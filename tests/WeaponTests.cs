@@ -29,7 +29,7 @@ public class WeaponTests
         Transform bang = Find("Explosion(Clone)");
         Assert.Equal(1, Play.Count("One shot audio"));
         float d = (bang.position - Find("Ground1").position).magnitude;
-        Assert.Equal(1000 - 500 / d - 100 * (1 - d / 50), (float)typeof(Destructable).GetField("Armor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Play.Get<Destructable>("Ground1")), 1);
+        Assert.Equal(1000 - 500 / d - 100 * (1 - d / 50), Play.Field<float>(Play.Get<Destructable>("Ground1"), "Armor"), 1);
     }
 
     [Fact]
@@ -136,5 +136,18 @@ public class WeaponTests
         Play.Run("wait 0.04");
         Assert.Null(GameObject.Find("EnemyJet"));
         Assert.Equal(1, Play.Count("Wreck(Clone)"));
+    }
+
+    [Fact]
+    public void EnemyJetEscapesTo200To500AboveItself()
+    {
+        Play.Scene("mission3");
+        var jet = Play.Get<EnemyJet>("EnemyJet");
+        for (int i = 0; i < 20; i++)
+        {
+            jet.GetRandomWithY();
+            float above = Play.Field<Vector3>(jet, "toRot").y - jet.transform.position.y;
+            Assert.InRange(above, 200, 500);
+        }
     }
 }
