@@ -97,7 +97,10 @@ public class RewardVideoBlock : MonoBehaviour, IPermissionGrantedListener, IRewa
 
     // Called when rewarded video is loaded
     public void onRewardedVideoLoaded()
-    {if (CanShowVideo) { Appodeal.show(Appodeal.REWARDED_VIDEO); }
+    {if (CanShowVideo) { Appodeal.show(Appodeal.REWARDED_VIDEO);
+                         CanShowVideo = false;
+                         CanShowWarn = false;
+        }
         WaitForVideo.SetActive(false);
     }
     // Called when rewarded video failed to load

@@ -118,4 +118,14 @@ public class HangarTests
         Play.Run("scene hangar");
         Assert.False(Active("Mission2/Mission2Lock"));
     }
+
+    [Fact]
+    public void FailedLoadAfterARewardChangesNothing()
+    {
+        Play.Scene("hangar");
+        foreach (string step in new[] { "ShowCondition Mission2", "showRewardedVideo", "onRewardedVideoLoaded", "onRewardedVideoFinished 1 reward", "ShowCondition Mission2", "onRewardedVideoFailedToLoad" })
+            Play.Run("press Reward " + step);
+        Assert.False(Active("Reward/FailVideo"));
+        Assert.True(Active("Reward/Condition"));
+    }
 }
