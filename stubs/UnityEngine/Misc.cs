@@ -9,11 +9,9 @@ namespace UnityEngine
     public static class Time
     {
         public static int frameCount;
-        internal static int levelStart;
         public static float deltaTime => 0.02f;
         public static float fixedDeltaTime => 0.02f;
         public static float time => frameCount * 0.02f;
-        public static float timeSinceLevelLoad => (frameCount - levelStart) * 0.02f;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -68,9 +66,9 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         public static readonly SortedDictionary<string, object> saved = new SortedDictionary<string, object>();
-        public static int GetInt(string key, int defaultValue = 0) => saved.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static int GetInt(string key) => saved.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static void SetInt(string key, int value) => saved[key] = value;
-        public static string GetString(string key, string defaultValue = "") => saved.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static string GetString(string key) => saved.TryGetValue(key, out object v) && v is string s ? s : "";
         public static void SetString(string key, string value) => saved[key] = value;
         public static void DeleteAll() => saved.Clear();
     }

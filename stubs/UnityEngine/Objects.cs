@@ -169,12 +169,10 @@ namespace UnityEngine
         {
             bool received = false;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed && mb.Call(method, value, true)) received = true;
+                if (c is MonoBehaviour mb && !mb.destroyed && mb.Call(method, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + method + " has no receiver!");
         }
-
-        public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
 
         /// <summary>SendMessage to this object and every active object under it.</summary>
         public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -266,8 +264,8 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method with value if it takes one argument; false when there is
-        /// none. Exceptions from a message (not a SendMessage) are logged, as Unity does.</summary>
-        internal bool Call(string name, object value = null, bool rethrow = false)
+        /// none. An exception from it is logged and the caller goes on, as in Unity.</summary>
+        internal bool Call(string name, object value = null)
         {
             MethodInfo m = Method(GetType(), name);
             if (m == null) return false;
@@ -278,7 +276,6 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                if (rethrow) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
             }
             return true;
@@ -367,7 +364,6 @@ namespace UnityEngine
                 if (go.transform.parent == null && !go.destroyed) go.DestroyNow();
             pending.Clear();
             Physics.contacts.Clear();
-            Time.levelStart = Time.frameCount;
             loading = true;
             try { build(); }
             finally { loading = false; }
