@@ -133,13 +133,14 @@ public static class Host
     }
 
     /// <summary>Prints the object's state and the labels and widget colours on it and under it, or
-    /// one member's value.</summary>
+    /// one member's value (Component.Member, or further as Component.Member.Member).</summary>
     static void Show(GameObject go, string path)
     {
         if (path != null)
         {
-            object part = Part(go, path, out MemberInfo member);
-            Console.WriteLine(go.name + " " + path + " = " + Get(part, member));
+            object value = Get(Part(go, path, out MemberInfo member), member);
+            foreach (string name in path.Split('.').Skip(2)) value = Get(value, Member(value.GetType(), name));
+            Console.WriteLine(go.name + " " + path + " = " + value);
             return;
         }
         Rigidbody rb = go.GetComponent<Rigidbody>();

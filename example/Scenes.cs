@@ -103,6 +103,7 @@ public static class Scenes
         wreck.AddComponent<VariateLight>();
         wreck.AddComponent<MeshRenderer>();
         wreck.AddComponent<StaemAnimation>();
+        wreck.AddComponent<timer1>().DestTime = 10;
         PlayerLoop.Prefab(wreck);
         GameObject rocket = Make("Rocket");
         rocket.AddComponent<Rigidbody>();

@@ -94,7 +94,6 @@ namespace UnityEngine
         internal bool isActive = true;
         public Transform transform;
         public int layer;
-        public override string name { get; set; }
 
         public GameObject(string name = "New Game Object")
         {
