@@ -34,11 +34,10 @@ namespace UnityEngine
             if (mode == ForceMode.Force || mode == ForceMode.Impulse)
             {
                 BoxCollider box = GetComponent<BoxCollider>();
-                Vector3 s = Vector3.Scale(box != null ? box.size : Vector3.one, box != null ? box.size : Vector3.one) / 12;
-                torque = new Vector3(torque.x / (s.y + s.z), torque.y / (s.x + s.z), torque.z / (s.x + s.y)) / mass;
+                Vector3 size = box != null ? box.size : Vector3.one, s = Vector3.Scale(size, size) / 12;
+                torque = new Vector3(torque.x / (s.y + s.z), torque.y / (s.x + s.z), torque.z / (s.x + s.y));
             }
-            if (mode == ForceMode.Force || mode == ForceMode.Acceleration) torque *= Time.fixedDeltaTime;
-            angularVelocity += transform.rotation * torque;
+            angularVelocity += transform.rotation * Change(torque, mode);
         }
 
         internal void Integrate(float dt)
