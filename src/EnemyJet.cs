@@ -176,9 +176,9 @@ public class EnemyJet : MonoBehaviour
                     	MG.SetActive(false);
                 	}
 
-                	// Missiles launch within 30° at 1500–5000 units, and only after the cooldown
-                	// clears.
-                	if (Targetangle < 30 && Dist < 5000 && CanShoot && Dist > 1500) {
+                	// Missiles launch within 30° at 1500–5000 units, only from a jet that has rockets
+                	// and only after the cooldown clears.
+                	if (Targetangle < 30 && Dist < 5000 && CanShoot && HaveRockets && Dist > 1500) {
                     	LaunchMissile();
                 	}
             	}

@@ -96,10 +96,10 @@ public class TarTo : MonoBehaviour
         }
         else
         {
-            // With no target, camera or aircraft, the sprite and marker are hidden and uiTar keeps
-            // its last state.
+            // With no target, camera or aircraft, the sprite, marker and uiTar are hidden.
             sprite.gameObject.SetActive(false);
             targeter.SetActive(false);
+            uiTar.SetActive(false);
         }
     }
 

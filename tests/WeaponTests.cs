@@ -81,6 +81,9 @@ public class WeaponTests
         Play.Run("wait 0.02");
         Assert.False(Host.Find("TarTo/Marker").activeSelf);
         Assert.True(Host.Find("TarTo/Pointer").activeSelf);
+        Play.Run("set TarTo TarTo.target null");
+        Play.Run("wait 0.02");
+        Assert.False(Host.Find("TarTo/Pointer").activeSelf);
     }
 
     [Fact]
@@ -120,6 +123,10 @@ public class WeaponTests
         Assert.Equal(1, Play.Count("Rocket(Clone)"));
         Assert.False(jet.CanShoot);
         Assert.Equal(330, Find("EnemyJet/Fuselage").localEulerAngles.z, 0);
+        Play.Run("set EnemyJet EnemyJet.HaveRockets false");
+        Play.Run("set EnemyJet EnemyJet.CanShoot true");
+        Play.Run("wait 0.02");
+        Assert.Equal(1, Play.Count("Rocket(Clone)"));
     }
 
     [Fact]
