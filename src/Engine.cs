@@ -139,7 +139,7 @@ public class Engine : MonoBehaviour
 	    if (Health <= 0)
 	    {
 	        GetDown();
-
+	        return;
 	    }
 
 		plane.AddRelativeForce (Thrust);

@@ -19,13 +19,13 @@ public class VariateLight : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every Speed seconds it moves intensity toward a random value between 1 and 6.
+	/// Every Speed seconds it moves intensity toward a random value between min and max.
 	/// </summary>
 	IEnumerator LightVar()
 	{
 		yield return new WaitForSeconds(Speed);
 		// Lerp clamps t to 0..1, so most steps jump straight to the new value.
-		light.intensity = Mathf.Lerp(light.intensity, Random.Range(1f, 6f), Random.Range(0f, 5f));
+		light.intensity = Mathf.Lerp(light.intensity, Random.Range(min, max), Random.Range(0f, 5f));
 		// Restarts itself, so the flicker repeats until the object is deactivated or destroyed.
 		StartCoroutine(LightVar());
 	}
