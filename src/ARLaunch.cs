@@ -17,21 +17,21 @@ public class ARLaunch : MonoBehaviour
 	
 	void Start ()
 	{
-		Transform ect = Instantiate(rocLnch, transform.position - transform.TransformDirection(0, -1, 0), transform.rotation)as Transform;
-		ect.transform.parent = transform;
+		Transform launcher = Instantiate(rocLnch, transform.position - transform.TransformDirection(0, -1, 0), transform.rotation)as Transform;
+		launcher.transform.parent = transform;
 	}
 	
 	public void Fires ()
 	{
 		if (counts > 0) {
 
-						Transform EI;
-						EI = Instantiate (RocPref, transform.position - transform.TransformDirection (0, 1, 0), transform.rotation)as Transform;
+						Transform rocket;
+						rocket = Instantiate (RocPref, transform.position - transform.TransformDirection (0, 1, 0), transform.rotation)as Transform;
 						// The rocket first inherits the carrier's velocity.
-						EI.GetComponent<Rigidbody> ().AddForce (gameObject.GetComponentInParent<Rigidbody> ().velocity, ForceMode.VelocityChange);
+						rocket.GetComponent<Rigidbody> ().AddForce (gameObject.GetComponentInParent<Rigidbody> ().velocity, ForceMode.VelocityChange);
                         // It then gets 300 forward plus an integer sideways spread from -3 to 2 on
                         // each axis.
-                        EI.GetComponent<Rigidbody>().AddRelativeForce(Random.Range(-3, 3), Random.Range(-3, 3), 300, ForceMode.VelocityChange);
+                        rocket.GetComponent<Rigidbody>().AddRelativeForce(Random.Range(-3, 3), Random.Range(-3, 3), 300, ForceMode.VelocityChange);
 						counts--;
 				}
 	}

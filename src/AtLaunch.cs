@@ -14,8 +14,8 @@ public class AtLaunch : MonoBehaviour
     {
 
 
-		Transform ect = Instantiate(rocLnch, transform.position, transform.rotation)as Transform;
-		ect.transform.parent = transform;
+		Transform launcher = Instantiate(rocLnch, transform.position, transform.rotation)as Transform;
+		launcher.transform.parent = transform;
     }
     
     public void TARIS(Transform tar)
@@ -29,12 +29,12 @@ public class AtLaunch : MonoBehaviour
 	public void Fires ()
 	{
 
-		Transform EI = Instantiate (RocPref, transform.position - transform.TransformDirection (0, 1, 0), transform.rotation)as Transform;
+		Transform rocket = Instantiate (RocPref, transform.position - transform.TransformDirection (0, 1, 0), transform.rotation)as Transform;
 		// A guidance target is passed only if TARIS set one.
-		if(target != null)EI.SendMessage("GetRecieveForTarget",target);
-        EI.GetComponent<Rigidbody>().AddForce(gameObject.GetComponentInParent<Rigidbody>().velocity, ForceMode.VelocityChange);
+		if(target != null)rocket.SendMessage("GetRecieveForTarget",target);
+        rocket.GetComponent<Rigidbody>().AddForce(gameObject.GetComponentInParent<Rigidbody>().velocity, ForceMode.VelocityChange);
         // Adds the carrier's velocity plus a 5 unit downward push in the rocket's own frame.
-        EI.GetComponent<Rigidbody>().AddRelativeForce(0, -5, 0, ForceMode.VelocityChange);
+        rocket.GetComponent<Rigidbody>().AddRelativeForce(0, -5, 0, ForceMode.VelocityChange);
 		GameObject.Find("Weapon").SendMessage("NextWeapon");
 		Destroy(gameObject);
 	}

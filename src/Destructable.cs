@@ -35,10 +35,10 @@ public class Destructable : MonoBehaviour
 			{
                 if (gameObject.GetComponent<Rigidbody>())
 			    {
-			        Transform linc = Instantiate(DeadPref, transform.position + Vector3.up, transform.rotation) as Transform;
+			        Transform wreck = Instantiate(DeadPref, transform.position + Vector3.up, transform.rotation) as Transform;
 			        // The wreck inherits the object's velocity. On this path DeadPref must carry a
 			        // Rigidbody.
-			        linc.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity ;
+			        wreck.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity ;
 			        Debug.Log("vel is " + GetComponent<Rigidbody>().velocity);
 			    }
 			    else Instantiate(DeadPref, transform.position + Vector3.up, transform.rotation);

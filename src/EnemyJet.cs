@@ -74,7 +74,7 @@ public class EnemyJet : MonoBehaviour
     {
         // Up to 10 tries to find a point 200–500 above the current height with an unobstructed
         // ray. If every try is blocked, the last one is kept.
-        for (int o = 0; o < 10; o++)
+        for (int i = 0; i < 10; i++)
         {
             random.x = Random.Range(-1200, 1200);
             random.y = Random.Range(200f, 500f);
@@ -197,8 +197,8 @@ public class EnemyJet : MonoBehaviour
 		}
 
 				// Banks the visible fuselage by sideways speed at 3° per unit, capped at ±90°.
-				var VVV = Vector3.Dot(rb.velocity, transform.right);
-				far.z = Mathf.Clamp(VVV*3, -90, 90);
+				var sideSpeed = Vector3.Dot(rb.velocity, transform.right);
+				far.z = Mathf.Clamp(sideSpeed*3, -90, 90);
 				fuselage.transform.localEulerAngles = far;
 	}
     void OnCollisionEnter(Collision col)

@@ -42,7 +42,7 @@ public class FlightPhys : MonoBehaviour
 
 	public Rigidbody uppower;
 	
-	private Rigidbody reb;
+	private Rigidbody rb;
 
     private Vector3 ForceAdd;
 
@@ -61,7 +61,7 @@ public class FlightPhys : MonoBehaviour
 	
 	void Start ()
 	{
-                reb = GetComponent<Rigidbody>();
+                rb = GetComponent<Rigidbody>();
                 
 	}
 	
@@ -75,11 +75,11 @@ public class FlightPhys : MonoBehaviour
 	void FixedUpdate()
     {
         // Velocity split into local forward, up and right components.
-        ZSpeed = Vector3.Dot(reb.velocity, transform.forward);
-        YSpeed = Vector3.Dot(reb.velocity, transform.up);
-        XSpeed = Vector3.Dot(reb.velocity, transform.right);
+        ZSpeed = Vector3.Dot(rb.velocity, transform.forward);
+        YSpeed = Vector3.Dot(rb.velocity, transform.up);
+        XSpeed = Vector3.Dot(rb.velocity, transform.right);
 
-        AngleAttack = Vector3.Angle(transform.TransformDirection(Vector3.forward), reb.velocity.normalized);
+        AngleAttack = Vector3.Angle(transform.TransformDirection(Vector3.forward), rb.velocity.normalized);
 
         // Past MaxAngleAttack the angle folds back: at 35 max, an actual 40 gives 30, and 70 or
         // more gives 0.
@@ -106,26 +106,26 @@ public class FlightPhys : MonoBehaviour
 			ps.enableEmission = false;
 		}
        
-        reb.AddRelativeForce(ForceAngle);
+        rb.AddRelativeForce(ForceAngle);
 
 		// Drag is proportional to velocity at 0.9 per unit of speed.
-		reb.AddForce(-reb.velocity*AirResist);
+		rb.AddForce(-rb.velocity*AirResist);
        
         
         // Yaw torque from sideways speed turns the nose toward the direction of travel.
-        reb.AddRelativeTorque(0,XSpeed * BackRotatorX, 0, ForceMode.Acceleration);
+        rb.AddRelativeTorque(0,XSpeed * BackRotatorX, 0, ForceMode.Acceleration);
 
         // Upward force is proportional to forward speed: 100 gives 20000.
-        reb.AddRelativeForce(0, ZSpeed * WingPowerz , 0);
+        rb.AddRelativeForce(0, ZSpeed * WingPowerz , 0);
         
 		if (ZSpeed>0)
 		{
 			// Angular drag rises with forward speed, so 100 gives 1.6. Moving backward, it stays
 			// at 0.1.
-			reb.angularDrag =Mathf.Abs ( ZSpeed *SpeedTorqueStop+ 0.1f) ;
-		}else {reb.angularDrag = 0.1f;} 
+			rb.angularDrag =Mathf.Abs ( ZSpeed *SpeedTorqueStop+ 0.1f) ;
+		}else {rb.angularDrag = 0.1f;} 
         
-		speed = reb.velocity.magnitude ;
+		speed = rb.velocity.magnitude ;
     }
 	
 	

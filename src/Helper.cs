@@ -4,7 +4,7 @@ public class Helper : MonoBehaviour
 {
 
 	public Renderer rend;
-	private Vector3 p;
+	private Vector3 aircraftPos;
 	public float v;
 
 	public float scrollSpeed = 2f;
@@ -18,14 +18,14 @@ public class Helper : MonoBehaviour
     {
         if (GameObject.Find("AirCraft") != null)
         {
-			p = GameObject.Find("AirCraft").GetComponent<Transform>().position;
-			v = (p - transform.position).magnitude;
+			aircraftPos = GameObject.Find("AirCraft").GetComponent<Transform>().position;
+			v = (aircraftPos - transform.position).magnitude;
         
             // Beyond 150 units it turns to face the aircraft. Closer in, it keeps its last
             // heading.
             if (v > 150)
             {
-                transform.LookAt(p);
+                transform.LookAt(aircraftPos);
             }
         }    
     

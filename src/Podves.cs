@@ -55,8 +55,8 @@ public class Podves : MonoBehaviour
     {
         
         // The key is one above the slot number, so slot 1 reads "WEP2".
-        string K = "WEP" + (PodvesNomber + 1);
-        Type = PlayerPrefs.GetString(K);
+        string key = "WEP" + (PodvesNomber + 1);
+        Type = PlayerPrefs.GetString(key);
         for (int i = 0; i < WeponHolder.transform.childCount; i++)
         {
             wepons.Add(WeponHolder.transform.GetChild(i).GetComponent<Transform>());
@@ -137,8 +137,8 @@ public class Podves : MonoBehaviour
             
         Type = other.transform.GetChild(0).name;
         SetImage();
-            string K = "WEP" + (PodvesNomber + 1);
-        PlayerPrefs.SetString(K, other.transform.GetChild(0).name);
+            string key = "WEP" + (PodvesNomber + 1);
+        PlayerPrefs.SetString(key, other.transform.GetChild(0).name);
             GameObject.Find("WeaponH").GetComponent<Weaponary>().ReSet();
         }
     }

@@ -7,16 +7,16 @@ public class RangLabel : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("Rating") != 0)
         {
-        int aaa  = PlayerPrefs.GetInt("Rating");
+        int rating = PlayerPrefs.GetInt("Rating");
 
 
         // The checks run in ascending order, so the highest passed threshold wins: 20000 shows the
         // 15000 rank. At 5000 or below, the label keeps its text.
-        if (aaa > 5000){GetComponent<UILabel>().text ="СТ.ЛЕЙТЕНАНТ" ;}
-        if (aaa > 15000){GetComponent<UILabel>().text ="КАПИТАН" ;}
-        if (aaa > 30000){GetComponent<UILabel>().text ="МАЙОР";}
-        if (aaa > 50000){GetComponent<UILabel>().text ="ПОДПОЛКОВНИК";}
-        if (aaa > 100000){GetComponent<UILabel>().text ="ПОЛКОВНИК";}
+        if (rating > 5000){GetComponent<UILabel>().text ="СТ.ЛЕЙТЕНАНТ" ;}
+        if (rating > 15000){GetComponent<UILabel>().text ="КАПИТАН" ;}
+        if (rating > 30000){GetComponent<UILabel>().text ="МАЙОР";}
+        if (rating > 50000){GetComponent<UILabel>().text ="ПОДПОЛКОВНИК";}
+        if (rating > 100000){GetComponent<UILabel>().text ="ПОЛКОВНИК";}
         
         }
     }

@@ -93,11 +93,11 @@ public class SensorJoystick : MonoBehaviour
             joyspr.GetComponent<UISprite>().enabled = true;
 			joyspr.position = uicam.ScreenToWorldPoint(new Vector3(Input.GetTouch(currTouch).position.x, Input.GetTouch(currTouch).position.y, 0f));
 
-            float magny = (joyspr.position - RelativeStartTouch).magnitude;
+            float knobDistance = (joyspr.position - RelativeStartTouch).magnitude;
             // Threshold and radius both scale with screen width. On a 1000-pixel-wide screen, a
             // knob more than 0.4 world units from the start is placed exactly 0.6 units away along
             // the same direction.
-            if (((magny) / Screen.width) > 0.0004f)
+            if (((knobDistance) / Screen.width) > 0.0004f)
             {
                 joyspr.position = RelativeStartTouch + (joyspr.position - RelativeStartTouch).normalized * 600f /(float)(Screen.width);
             }

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class SpCounter : MonoBehaviour {
 	public float speed;
-	GameObject speedS;
+	GameObject aircraft;
 	Color col;
-	FlightPhys FlNew;
+	FlightPhys flightPhys;
 	TextMesh TexMesh;
     UILabel ui;
     UIWidget uiwidg;
@@ -15,8 +15,8 @@ public class SpCounter : MonoBehaviour {
 	void Start () 
 	{
         delay = secs;
-        speedS = GameObject.Find("AirCraft");
-		FlNew = speedS.GetComponent<FlightPhys>();
+        aircraft = GameObject.Find("AirCraft");
+		flightPhys = aircraft.GetComponent<FlightPhys>();
 		TexMesh = this.gameObject.GetComponent<TextMesh>();
 
 		ui = this.gameObject.GetComponent<UILabel>();
@@ -35,20 +35,20 @@ public class SpCounter : MonoBehaviour {
         if (delay <0f)
         {
             TextMesh eee = TexMesh;
-            if (speedS != null)
+            if (aircraft != null)
             {
                 if (eee != null)
                 {
                     // Shows ZSpeed doubled and rounded: 57.3 shows 115.
-                    TexMesh.text = "" + Mathf.RoundToInt(FlNew.ZSpeed * 2);
+                    TexMesh.text = "" + Mathf.RoundToInt(flightPhys.ZSpeed * 2);
                 }
                 else
                 {
-                    ui.text = "" + Mathf.RoundToInt(FlNew.ZSpeed * 2);
+                    ui.text = "" + Mathf.RoundToInt(flightPhys.ZSpeed * 2);
 
                     // The colour test uses raw ZSpeed. With normspeed 100, a ZSpeed of 90 shows
                     // 180 but in red. Colours are assigned only when they change.
-                    if (FlNew.ZSpeed < normspeed) { if (uiwidg.color != colred) { uiwidg.color = colred; } }
+                    if (flightPhys.ZSpeed < normspeed) { if (uiwidg.color != colred) { uiwidg.color = colred; } }
                     else { if (uiwidg.color != colwhite) { uiwidg.color = colwhite; } }
 
                 }

@@ -60,20 +60,20 @@ public class TarTo : MonoBehaviour
             float targetAngle = Mathf.Atan2(targetPos.x - screenMiddle.x, Screen.height - targetPos.y - screenMiddle.y) * Mathf.Rad2Deg + 90;
             if (targetAngle < 0) { targetAngle += 360f; }
 
-            // f measures direction from the aircraft, while fff below measures it from the camera.
-            // The two differ when the camera sits away from the aircraft.
+            // f measures direction from the aircraft, while camAngle below measures it from the
+            // camera. The two differ when the camera sits away from the aircraft.
             f = Vector3.Angle(cam.gameObject.transform.TransformDirection(Vector3.forward), (target.transform.position - AC.position).normalized);
 
             if (f > 45f)
             {
                 targeter.SetActive(false);
                 uiTar.SetActive(true);
-                Vector3 ddd = target.transform.position - cam.transform.position;
-                Vector3 ddd2 = cam.transform.forward;
-                float fff = Vector3.Angle(ddd, ddd2);
+                Vector3 toTarget = target.transform.position - cam.transform.position;
+                Vector3 camForward = cam.transform.forward;
+                float camAngle = Vector3.Angle(toTarget, camForward);
                 // Below 90° the target lies in the camera's front half. Behind it, the other Euler
                 // set is used.
-                if (fff < 90)
+                if (camAngle < 90)
                 {
                     transform.localRotation = Quaternion.Euler(-targetAngle, 90, 270);
                 }

@@ -10,10 +10,10 @@ public class timer1 : MonoBehaviour
 
 	void Start ()
 	{
-	    StartCoroutine(Example());
+	    StartCoroutine(DestroyAfterDelay());
 	}
 
-    IEnumerator Example()
+    IEnumerator DestroyAfterDelay()
     {
         yield return new WaitForSeconds(DestTime);
         Destroy(gameObject);
