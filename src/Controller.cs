@@ -60,8 +60,8 @@ public class Controller : MonoBehaviour
 
 	public void CalibrateAccelerometer()
 	{
-		// Device pitch from gravity in degrees (57.29578 = 180/π). This becomes the neutral tilt.
-		startz = Mathf.Atan2 (Input.acceleration.z, -Input.acceleration.y) * 57.29578F;				//Calibrate the controls
+		// Device pitch from gravity in degrees. This becomes the neutral tilt.
+		startz = Mathf.Atan2 (Input.acceleration.z, -Input.acceleration.y) * Mathf.Rad2Deg;				//Calibrate the controls
 	}
 
 	void Update ()
@@ -74,7 +74,7 @@ public class Controller : MonoBehaviour
 			if(ismobile){
 				zangle = Input.GetAxis("Vertical") * 80;
 			}else{
-				zangle = startz - Mathf.Atan2 (Input.acceleration.z, -Input.acceleration.y) * 57.29578F * Sensitivey;
+				zangle = startz - Mathf.Atan2 (Input.acceleration.z, -Input.acceleration.y) * Mathf.Rad2Deg * Sensitivey;
 			}
 			
 			if(ismobile)
@@ -114,7 +114,7 @@ public class Controller : MonoBehaviour
 
 	public void Calibration()
 	{
-		startz = Mathf.Atan2 (Input.acceleration.z, -Input.acceleration.y) * 57.29578F;
+		startz = Mathf.Atan2 (Input.acceleration.z, -Input.acceleration.y) * Mathf.Rad2Deg;
 
 	}
 
