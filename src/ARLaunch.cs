@@ -18,7 +18,7 @@ public class ARLaunch : MonoBehaviour
 	void Start ()
 	{
 		Transform launcher = Instantiate(rocLnch, transform.position - transform.TransformDirection(0, -1, 0), transform.rotation)as Transform;
-		launcher.transform.parent = transform;
+		launcher.parent = transform;
 	}
 	
 	public void Fires ()

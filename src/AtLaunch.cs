@@ -15,7 +15,7 @@ public class AtLaunch : MonoBehaviour
 
 
 		Transform launcher = Instantiate(rocLnch, transform.position, transform.rotation)as Transform;
-		launcher.transform.parent = transform;
+		launcher.parent = transform;
     }
     
     public void TARIS(Transform tar)
@@ -41,7 +41,6 @@ public class AtLaunch : MonoBehaviour
 
 	public void GetTar(Transform tar)
     {
-		Transform e = tar;
     }
 
 	public void Active()

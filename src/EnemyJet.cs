@@ -101,7 +101,7 @@ public class EnemyJet : MonoBehaviour
     public void LaunchMissile()
     {
         // Spawns two units along the jet's local up axis.
-        Object missile = Instantiate(RocPref, transform.position - transform.TransformDirection(Vector3.down)*2,
+        Instantiate(RocPref, transform.position - transform.TransformDirection(Vector3.down)*2,
             transform.rotation);
         Debug.Log("MissileLaunched");
         StartCoroutine(RocketCountdown());

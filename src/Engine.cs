@@ -98,7 +98,7 @@ public class Engine : MonoBehaviour
         var ctrl = Controller.GetComponent<Controller>();
 
 		if (!enginefall) {
-			control = Controller.GetComponent<Controller>().EngControl;
+			control = ctrl.EngControl;
 		}
 		if(Is3d)
 		{

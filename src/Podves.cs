@@ -59,7 +59,7 @@ public class Podves : MonoBehaviour
         Type = PlayerPrefs.GetString(key);
         for (int i = 0; i < WeponHolder.transform.childCount; i++)
         {
-            wepons.Add(WeponHolder.transform.GetChild(i).GetComponent<Transform>());
+            wepons.Add(WeponHolder.transform.GetChild(i));
         }
         SetImage();
     }
@@ -170,7 +170,7 @@ public class Podves : MonoBehaviour
         }
         else
         {
-            buy.gameObject.SetActive(false);
+            buy.SetActive(false);
             locked = false;
         }
     }

@@ -80,7 +80,7 @@ public class SensorJoystick : MonoBehaviour
         currTouch = 0;
         isDrag = false;
         lastPoint = Vector2.zero;
-        transform.localPosition = (Vector3)Vector2.zero;
+        transform.localPosition = Vector3.zero;
 
         contr.zangle = 0f;
         contr.xangle = 0f;
@@ -99,7 +99,7 @@ public class SensorJoystick : MonoBehaviour
             // the same direction.
             if (((knobDistance) / Screen.width) > 0.0004f)
             {
-                joyspr.position = RelativeStartTouch + (joyspr.position - RelativeStartTouch).normalized * 600f /(float)(Screen.width);
+                joyspr.position = RelativeStartTouch + (joyspr.position - RelativeStartTouch).normalized * 600f / Screen.width;
             }
 
 
@@ -117,7 +117,7 @@ public class SensorJoystick : MonoBehaviour
         {
 
 
-            transform.localPosition = (Vector3)Vector2.zero;
+            transform.localPosition = Vector3.zero;
         }
     }
 }

@@ -8,7 +8,7 @@ public class SetCenter : MonoBehaviour
             if (setter != null)
             {
                 // Without a setter, the Rigidbody keeps the centre of mass Unity computes.
-                GetComponent<Rigidbody>().centerOfMass = setter.transform.localPosition;
+                GetComponent<Rigidbody>().centerOfMass = setter.localPosition;
             }
 
     }

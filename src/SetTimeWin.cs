@@ -23,17 +23,17 @@ int NormalMissionTime = 0;
     /// </summary>
     void OnEnable ()
     {
-        NowTime.text = "" +totheString(fpsmeter.myTimerInt);
+        NowTime.text = totheString(fpsmeter.myTimerInt);
         Debug.Log("besttime= " + PlayerPrefs.GetInt("Mission" + fpsmeter.MissionNumber + "time"));
         if (PlayerPrefs.GetInt("Mission" + fpsmeter.MissionNumber + "time") == 0 || PlayerPrefs.GetInt("Mission" + fpsmeter.MissionNumber + "time") > fpsmeter.myTimerInt)
         {
-            BestTime.text = "" + totheString(fpsmeter.myTimerInt);
+            BestTime.text = totheString(fpsmeter.myTimerInt);
             PlayerPrefs.SetInt("Mission" + fpsmeter.MissionNumber + "time",fpsmeter.myTimerInt);
             BestTimeLabel.GetComponent<UILabel>().enabled = true;
         }
         else
         {
-            BestTime.text = "" +totheString (PlayerPrefs.GetInt("Mission" + fpsmeter.MissionNumber + "time"));
+            BestTime.text = totheString (PlayerPrefs.GetInt("Mission" + fpsmeter.MissionNumber + "time"));
         }
 	}
 
@@ -49,7 +49,7 @@ int NormalMissionTime = 0;
         }
 
         string sec = (value % 60).ToString("00");
-        return "" + min+":"+sec;
+        return min+":"+sec;
     }
     
 }

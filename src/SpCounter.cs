@@ -17,10 +17,10 @@ public class SpCounter : MonoBehaviour {
         delay = secs;
         aircraft = GameObject.Find("AirCraft");
 		flightPhys = aircraft.GetComponent<FlightPhys>();
-		TexMesh = this.gameObject.GetComponent<TextMesh>();
+		TexMesh = GetComponent<TextMesh>();
 
-		ui = this.gameObject.GetComponent<UILabel>();
-        if (gameObject.GetComponent<UIWidget>() != null) { uiwidg = this.gameObject.GetComponent<UIWidget>(); }
+		ui = GetComponent<UILabel>();
+        if (GetComponent<UIWidget>() != null) { uiwidg = GetComponent<UIWidget>(); }
 
     }
 
@@ -34,10 +34,9 @@ public class SpCounter : MonoBehaviour {
         delay -= 0.1f;
         if (delay <0f)
         {
-            TextMesh eee = TexMesh;
             if (aircraft != null)
             {
-                if (eee != null)
+                if (TexMesh != null)
                 {
                     // Shows ZSpeed doubled and rounded: 57.3 shows 115.
                     TexMesh.text = "" + Mathf.RoundToInt(flightPhys.ZSpeed * 2);

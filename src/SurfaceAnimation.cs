@@ -52,7 +52,7 @@ public class SurfaceAnimation : MonoBehaviour
     {
         // The Slerp fraction is m_Smoothing × deltaTime, about 0.083 per frame at 5 and 60 fps.
         // Above 0.2 s per frame, the fraction exceeds 1 and the surface snaps to the target.
-        surface.transform.localRotation = Quaternion.Slerp(surface.localRotation, rotation,
+        surface.localRotation = Quaternion.Slerp(surface.localRotation, rotation,
                                                          m_Smoothing * Time.deltaTime);
     }
 

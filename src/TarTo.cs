@@ -29,7 +29,7 @@ public class TarTo : MonoBehaviour
     void Start()
     {
         AC = GameObject.Find("AirCraft").GetComponent<Transform>();
-        TARlockONSize = Screen.width / 14f * 1f;
+        TARlockONSize = Screen.width / 14f;
         sized = Screen.width / 10f;
     }
     void LateUpdate()
@@ -40,17 +40,17 @@ public class TarTo : MonoBehaviour
             {
                 // Distance in world units divided by 1000, with one decimal: 2360 gives "2.4". The
                 // label is written only when the text changes.
-                string distText = "" + ((AC.transform.position - target.position).magnitude / 1000f).ToString("F1");
+                string distText = ((AC.position - target.position).magnitude / 1000f).ToString("F1");
                 if (distText != dist.text)
                 {
-                    dist.text = "" + distText;
+                    dist.text = distText;
                 }
             }
 
         }
         if (target && cam && AC)
         {
-            targetPos = cam.WorldToScreenPoint(target.transform.position);
+            targetPos = cam.WorldToScreenPoint(target.position);
 
             screenMiddle = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
@@ -62,13 +62,13 @@ public class TarTo : MonoBehaviour
 
             // f measures direction from the aircraft, while camAngle below measures it from the
             // camera. The two differ when the camera sits away from the aircraft.
-            f = Vector3.Angle(cam.gameObject.transform.TransformDirection(Vector3.forward), (target.transform.position - AC.position).normalized);
+            f = Vector3.Angle(cam.transform.TransformDirection(Vector3.forward), (target.position - AC.position).normalized);
 
             if (f > 45f)
             {
                 targeter.SetActive(false);
                 uiTar.SetActive(true);
-                Vector3 toTarget = target.transform.position - cam.transform.position;
+                Vector3 toTarget = target.position - cam.transform.position;
                 Vector3 camForward = cam.transform.forward;
                 float camAngle = Vector3.Angle(toTarget, camForward);
                 // Below 90° the target lies in the camera's front half. Behind it, the other Euler
@@ -87,7 +87,7 @@ public class TarTo : MonoBehaviour
             else
             {
                 targeter.SetActive(true);
-                Vector3 uiTarget = NGUIMath.WorldToLocalPoint(target.transform.position, cam, uicam, targeter.transform);
+                Vector3 uiTarget = NGUIMath.WorldToLocalPoint(target.position, cam, uicam, targeter.transform);
                 // z is zeroed so the marker stays on the UI plane.
                 uiTarget.z = 0f;
                 targeter.transform.localPosition = uiTarget;
@@ -97,7 +97,7 @@ public class TarTo : MonoBehaviour
         else
         {
             // With no target, camera or aircraft, the sprite, marker and uiTar are hidden.
-            sprite.gameObject.SetActive(false);
+            sprite.SetActive(false);
             targeter.SetActive(false);
             uiTar.SetActive(false);
         }
