@@ -67,7 +67,7 @@ public class AR : MonoBehaviour
 		}
 	}
 
-	System.Collections.IEnumerator SetActivate()
+	IEnumerator SetActivate()
 	{
 		yield return new WaitForSeconds(0.1f);
 		CanActivate = true;

@@ -116,10 +116,10 @@ public class EnemyJet : MonoBehaviour
 	{
 	    rb = GetComponent<Rigidbody>();
         // An object named AirCraft must exist at start.
-        AC = GameObject.Find("AirCraft").GetComponent<Transform>();
+        AC = GameObject.Find("AirCraft").transform;
 		if(HaveRockets)StartCoroutine(RocketCountdown());
 	}
-    private Vector3 far;
+    private Vector3 fuselageAngles;
 	void FixedUpdate ()
     {
         
@@ -198,8 +198,8 @@ public class EnemyJet : MonoBehaviour
 
 				// Banks the visible fuselage by sideways speed at 3° per unit, capped at ±90°.
 				var sideSpeed = Vector3.Dot(rb.velocity, transform.right);
-				far.z = Mathf.Clamp(sideSpeed*3, -90, 90);
-				fuselage.transform.localEulerAngles = far;
+				fuselageAngles.z = Mathf.Clamp(sideSpeed*3, -90, 90);
+				fuselage.localEulerAngles = fuselageAngles;
 	}
     void OnCollisionEnter(Collision col)
     {

@@ -72,7 +72,7 @@ public class Engine : MonoBehaviour
 	{
 		// Power scales with the saved Speed level: level 2 gives 700 + 300 = 1000.
 		POWER = 700 + PlayerPrefs.GetInt("Speed") * 150;
-		AC = GameObject.Find("AirCraft").GetComponent<Transform>();
+		AC = GameObject.Find("AirCraft").transform;
 		EngSound = GetComponent<AudioSource>();
 	    EngSound2 = GameObject.Find("Sound2").GetComponent<AudioSource>();
 		EngSound.pitch = 0.1f;

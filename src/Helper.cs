@@ -18,7 +18,7 @@ public class Helper : MonoBehaviour
     {
         if (GameObject.Find("AirCraft") != null)
         {
-			aircraftPos = GameObject.Find("AirCraft").GetComponent<Transform>().position;
+			aircraftPos = GameObject.Find("AirCraft").transform.position;
 			v = (aircraftPos - transform.position).magnitude;
         
             // Beyond 150 units it turns to face the aircraft. Closer in, it keeps its last

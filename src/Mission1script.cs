@@ -14,7 +14,7 @@ public class Mission1script : MonoBehaviour {
     bool Help1, Help2, Help3, Help4, Help5, Help6, Help7, Help8, ControlsOK, PhysicsOK;
     public GameObject PhysicsSet,ControlsSet;
     void Start () {
-        AC = GameObject.Find("AirCraft").GetComponent<Transform>();
+        AC = GameObject.Find("AirCraft").transform;
 	}
      public void physok()
     {

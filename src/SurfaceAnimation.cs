@@ -20,7 +20,7 @@ public class SurfaceAnimation : MonoBehaviour
 
     void Start()
     {
-        AC = GameObject.Find("AirCraft").GetComponent<Transform>();
+        AC = GameObject.Find("AirCraft").transform;
     }
 
     void LateUpdate()

@@ -28,7 +28,7 @@ public class TarTo : MonoBehaviour
 
     void Start()
     {
-        AC = GameObject.Find("AirCraft").GetComponent<Transform>();
+        AC = GameObject.Find("AirCraft").transform;
         TARlockONSize = Screen.width / 14f;
         sized = Screen.width / 10f;
     }

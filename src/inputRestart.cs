@@ -3,10 +3,6 @@ using UnityEngine;
 public class inputRestart : MonoBehaviour
 {
 
-	public inputRestart ()
-	{
-	}
-
 	/// <summary>
 	/// Reloads the current scene, which resets all scene state.
 	/// </summary>
