@@ -25,8 +25,7 @@ public class ARLaunch : MonoBehaviour
 	{
 		if (counts > 0) {
 
-						Transform rocket;
-						rocket = Instantiate (RocPref, transform.position - transform.TransformDirection (0, 1, 0), transform.rotation)as Transform;
+						Transform rocket = Instantiate (RocPref, transform.position - transform.TransformDirection (0, 1, 0), transform.rotation)as Transform;
 						// The rocket first inherits the carrier's velocity.
 						rocket.GetComponent<Rigidbody> ().AddForce (gameObject.GetComponentInParent<Rigidbody> ().velocity, ForceMode.VelocityChange);
                         // It then gets 300 forward plus an integer sideways spread from -3 to 2 on

@@ -20,7 +20,7 @@ public class SpCounter : MonoBehaviour {
 		TexMesh = GetComponent<TextMesh>();
 
 		ui = GetComponent<UILabel>();
-        if (GetComponent<UIWidget>() != null) { uiwidg = GetComponent<UIWidget>(); }
+        uiwidg = GetComponent<UIWidget>();
 
     }
 
